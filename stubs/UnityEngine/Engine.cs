@@ -18,10 +18,9 @@ public class Object
 
     public static GameObject Instantiate(GameObject original)
     {
-        var copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };
+        var copy = new GameObject(original.name + "(Clone)");
         copy.transform = (Transform)original.transform.CopyTo(copy);
         copy.components.AddRange(original.components.Select(c => c.CopyTo(copy)));
-        copy.SetActive(original.activeSelf);
         return copy;
     }
 
@@ -63,11 +62,7 @@ public class GameObject : Object
     public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
     public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-    public void SendMessage(string methodName, object value = null)
-    {
-        if (GetComponents<MonoBehaviour>().Count(s => s.Call(methodName, value)) == 0)
-            Debug.Log("SendMessage " + methodName + " has no receiver!");
-    }
+    public void SendMessage(string methodName, object value = null) => GetComponents<MonoBehaviour>().ToList().ForEach(s => s.Call(methodName, value));
 
     public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
     public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.tag == tag);
@@ -107,12 +102,11 @@ public class Behaviour : Component
 public class MonoBehaviour : Behaviour
 {
     // Calls a method of the script by name, private ones too, as the engine calls Start or Update.
-    internal bool Call(string methodName, object value)
+    internal void Call(string methodName, object value)
     {
         MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         object[] args = method?.GetParameters().Length > 0 ? new[] { value } : null;
         if (method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null) is IEnumerator routine) Engine.Resume(this, routine);
-        return method != null;
     }
 
     public void StartCoroutine(string methodName) => Call(methodName, null);

@@ -28,9 +28,8 @@ public class Collision
 
 public class AudioSource : Behaviour
 {
-    public bool loop;
+    public bool loop, isPlaying;
     public float pitch = 1;
-    public bool isPlaying { get; private set; }
     public void Play() => isPlaying = true;
 }
 
@@ -74,11 +73,7 @@ public struct Vector3
     public void Set(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 
-    public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-    {
-        t = Mathf.Clamp(t, 0, 1);
-        return new(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-    }
+    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 
     public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 }
@@ -96,7 +91,6 @@ public struct LayerMask
     public int value;
     public static implicit operator int(LayerMask mask) => mask.value;
     public static implicit operator LayerMask(int value) => new() { value = value };
-    public override string ToString() => value.ToString();
 }
 
 public static class Mathf
