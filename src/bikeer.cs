@@ -50,7 +50,7 @@ public class bikeer : MonoBehaviour
 		// True while any collider on layer overlaps the circle of radius Raduis around point.
 		IsGrounded = Physics2D.OverlapCircle(point.position,Raduis,layer);
 		// To Rotate The Player
-		player.MoveRotation(player.rotation * Time.deltaTime * speed);
+		player.MoveRotation(player.rotation + Time.deltaTime * speed);
 
 		
 		// To Check The Wheel Active

@@ -162,6 +162,7 @@ public class JobTests
         Assert.Equal(1.1, Pitch, 3);
         Do("wait 6");
         Assert.Equal(2, Pitch);
+        Assert.Equal(30.1, C<Rigidbody2D>("bike").rotation, 1);
         Do("move ground 0 10", "wait 6");
         Assert.Equal(0.7, Pitch, 3);
         Do("send tnt OnTriggerEnter2D wheel", "send Canvas continueGame", "wait 3");
