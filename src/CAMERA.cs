@@ -12,9 +12,8 @@ public class CAMERA : MonoBehaviour
 		// Replaces any Inspector offset every step.
 		offset.Set(0.0f, 13.0f, -20.0f);
 
-		Vector3 tmpPosition = target.position + offset;
+		Vector3 targetPosition = target.position + offset;
 		// With smooth 0.01, each step closes 1% of the remaining gap.
-		Vector3 Translation = Vector3.Lerp(this.transform.position, tmpPosition, smooth);
-		transform.position = Translation;
+		transform.position = Vector3.Lerp(this.transform.position, targetPosition, smooth);
     }
 }

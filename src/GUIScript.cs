@@ -20,7 +20,6 @@ public class GUIScript : MonoBehaviour
     {
         GameObject points = GameObject.FindGameObjectWithTag("points");
 
-        TextMesh pointText = points.GetComponent<TextMesh>();
         points.GetComponent<MeshRenderer>().enabled = false;
 
         start.SetActive(true);
@@ -59,7 +58,6 @@ public class GUIScript : MonoBehaviour
         img.SetActive(false);
         Time.timeScale = 1;
         GameObject points = GameObject.FindGameObjectWithTag("points");
-        TextMesh pointText = points.GetComponent<TextMesh>();
         points.GetComponent<MeshRenderer>().enabled = true;
 
     }

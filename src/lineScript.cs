@@ -14,7 +14,7 @@ public class lineScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int count = line.GetPositions(pos);
+        line.GetPositions(pos);
 
         // Refreshed every frame so the line follows both objects while they move.
         pos[1] = pos2.transform.position;
