@@ -65,8 +65,8 @@ public class GUIScript : MonoBehaviour
     {
 
 
-        int scenecount = SceneManager.GetActiveScene().buildIndex;
-        Debug.Log(scenecount);
+        int buildIndex = SceneManager.GetActiveScene().buildIndex;
+        Debug.Log(buildIndex);
         Debug.Log(SceneManager.GetSceneByBuildIndex(1).name);
         // Build index 1 must be the game scene in the build settings.
         SceneManager.LoadSceneAsync(1);
